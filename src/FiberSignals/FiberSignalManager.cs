@@ -32,8 +32,8 @@ namespace Garretor.CIM.Managers.FiberSignals
     /// <summary>
     /// Defaults can be replaced at run time; the timer reads whichever address is set at each tick.
     /// </summary>
-    public CCLinkAddress InFiberSignalAddress { get; set; } = new CCLinkAddress((AreaType)3, 0x66);
-    public CCLinkAddress OutFiberSignalAddress { get; set; } = new CCLinkAddress((AreaType)3, 0x67);
+    public CCLinkAddress InFiberSignalAddress { get; set; } = new CCLinkAddress(AreaType.SB, 0x66);
+    public CCLinkAddress OutFiberSignalAddress { get; set; } = new CCLinkAddress(AreaType.SB, 0x67);
 
     #endregion
 
