@@ -19,8 +19,8 @@ namespace Garretor.CIM.Managers.FiberSignals
     /// Null until the first successful read, so the first good read always raises the event, even
     /// if the line was already in that state.
     /// </summary>
-    private bool? inFiber_GetSignal;
-    private bool? outFiber_GetSignal;
+    private bool? _inFiberSignal;
+    private bool? _outFiberSignal;
 
     /// <summary>
     /// 是否可见。
@@ -74,13 +74,13 @@ namespace Garretor.CIM.Managers.FiberSignals
         {
           // An event fires only on a change. A failed read leaves the stored state alone, so a
           // read error never reports a disconnect.
-          if (this.inFiber_GetSignal != result_InFiber.Result)
+          if (this._inFiberSignal != result_InFiber.Result)
           {
             // A set bit means disconnected and a clear bit means connected. The mapping is
             // inverted relative to the bit value.
             this.InFiberSignalChanged?.Invoke(this, result_InFiber.Result ? FiberStatusType.Disconnected : FiberStatusType.Connected);
 
-            this.inFiber_GetSignal = result_InFiber.Result;
+            this._inFiberSignal = result_InFiber.Result;
           }
         }
 
@@ -89,11 +89,11 @@ namespace Garretor.CIM.Managers.FiberSignals
         ExecuteResult<bool> result_OutFiber = this._communicator.GetSignal(this.OutFiberSignalAddress, true);
         if (result_OutFiber.Code == ExecuteCode.OK)
         {
-          if (this.outFiber_GetSignal != result_OutFiber.Result)
+          if (this._outFiberSignal != result_OutFiber.Result)
           {
             this.OutFiberSignalChanged?.Invoke(this, result_OutFiber.Result ? FiberStatusType.Disconnected : FiberStatusType.Connected);
 
-            this.outFiber_GetSignal = result_OutFiber.Result;
+            this._outFiberSignal = result_OutFiber.Result;
           }
         }
       }
