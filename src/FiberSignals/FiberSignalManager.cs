@@ -38,11 +38,11 @@ namespace Garretor.CIM.Managers.FiberSignals
     #endregion
 
     /// <summary>
-    /// 入口通订信号变化通知。
+    /// 入口通讯线路光纤信号变化通知。
     /// </summary>
     public event EventHandler<FiberStatusType> InFiberSignalChanged;
     /// <summary>
-    /// 出口通订信号变化通知。
+    /// 出口通讯线路光纤信号变化通知。
     /// </summary>
     public event EventHandler<FiberStatusType> OutFiberSignalChanged;
 
